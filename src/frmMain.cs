@@ -223,7 +223,7 @@ namespace ADDTimer
         /// </summary>
         private void layOutForm()
         {
-            timeLeft.Size = new Size(275, 60);
+            timeLeft.Size = new Size(275, 64);
             timeLeft.Location = new Point(10, 5);
 
             // With Width 300 the start button is 180 wide, and the reset button is 300 - 180 - 20
