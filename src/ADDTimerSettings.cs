@@ -46,11 +46,11 @@ namespace ADDTimer
             get { return mMessage;}
             set
             {
-                // Lengths of 1 to 256 characters are kept as given; longer text is cut to its
-                // first 255 characters, so 300 becomes 255.
+                // Lengths of 1 to 255 characters are kept as given; longer text is cut to its
+                // first 255 characters, so 256 and 300 both become 255.
                 if (value.Length <= 0)
                     mMessage = "Times up.";
-                else if (value.Length > 256)
+                else if (value.Length > 255)
                     mMessage = value.Remove(255);
                 else
                     mMessage = value;

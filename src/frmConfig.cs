@@ -87,7 +87,7 @@ namespace ADDTimer
             string[] args = System.Environment.GetCommandLineArgs();
 
             dialog1.DefaultExt = "xml";
-            dialog1.InitialDirectory = args[0]; // path to the exe
+            dialog1.InitialDirectory = Path.GetDirectoryName(args[0]); // folder of the exe
             dialog1.Filter = "XML File(*.xml)|*.xml";
 
             // show it and let the user give us the file name.
