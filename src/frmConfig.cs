@@ -98,15 +98,24 @@ namespace ADDTimer
             if (fileName.Length > 3)
             {
                 // set the exe file name and then set the
-                // other settings and write the file out.
+                // other settings and write the file out. A new object drops an earlier save's error.
+                settings = new ADDTimerSettings();
                 settings.settingsFile = fileName;
                 // The setter turns an empty message into "Times up." and cuts long text.
                 settings.message = txtMessage.Text;
                 // The duration setter drops the sign, so -30 is saved as 30.
-                settings.duration = System.Convert.ToInt32(txtDuration.Text);
+                int seconds;
+                if (!int.TryParse(txtDuration.Text, out seconds))
+                {
+                    MessageBox.Show("Duration in Seconds must be a whole number.", this.Text);
+                    return;
+                }
+                settings.duration = seconds;
                 settings.autostart = chkAutoStart.Checked;
                 settings.speechEnabled = chkSpeechEnabled.Checked;
                 settings.writeFile();
+                if (settings.errorExists)
+                    MessageBox.Show(settings.errorString, this.Text);
             }
 
             

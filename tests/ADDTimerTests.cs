@@ -34,6 +34,45 @@ namespace ADDTimer
             Assert.Equal(3725, read.duration);
             Assert.False(read.autostart);
             Assert.True(read.speechEnabled);
+
+            // Through the window: a duration in letters is refused with a message box once a file
+            // name is given, and nothing is saved.
+            string refused = file + ".xml";
+            string boxCaption = null;
+            using (frmConfig form = new frmConfig())
+            {
+                form.Show();
+                form.Controls[3].Text = "ten";
+                System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer();
+                answer.Interval = 200;
+                answer.Tick += delegate
+                {
+                    foreach (Form open in Application.OpenForms)
+                    {
+                        if (open == form)
+                            continue;
+                        if (open.Text != "Save As")
+                        {
+                            boxCaption = open.Text;
+                            open.Close();
+                            answer.Stop();
+                            return;
+                        }
+                        // Mono's save dialog: type the name into the empty combo box, then Save.
+                        foreach (Control control in open.Controls)
+                            if (control.GetType() == typeof(ComboBox) && control.Text == "")
+                                control.Text = refused;
+                        foreach (Control control in open.Controls)
+                            if (control.Text == "Save")
+                                ((Button)control).PerformClick();
+                        return;
+                    }
+                };
+                answer.Start();
+                ((Button)form.Controls[6]).PerformClick();
+            }
+            Assert.Equal("Create a Timer File", boxCaption);
+            Assert.False(File.Exists(refused));
         }
 
         [Fact]
