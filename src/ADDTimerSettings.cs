@@ -207,6 +207,12 @@ namespace ADDTimer
                 mErrorExists = true;
                 mErrorString = ex.Message;
             }
+
+            catch (FormatException ex)
+            {
+                mErrorExists = true;
+                mErrorString = ex.Message;
+            }
         }
 
 
