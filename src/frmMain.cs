@@ -18,7 +18,7 @@ namespace ADDTimer
             Font labelFont;
             Font startStopButtonFont;
             int timerDuration;
-            int TimerTime;
+            int startingDuration;
             string timerDoneText;
             bool waitingForReset;
             ADDTimerSettings settings;
@@ -47,9 +47,9 @@ namespace ADDTimer
             settings.readFile();
             timerDuration = settings.duration;
             timerDoneText = settings.message;
-            // TimerTime keeps the starting value so timesUp and reset can restore timerDuration,
-            // the count that goes down.
-            TimerTime = timerDuration;
+            // startingDuration keeps the starting value so timesUp and reset can restore
+            // timerDuration, the count that goes down.
+            startingDuration = timerDuration;
             canSpeak = settings.speechEnabled;
 
 
@@ -204,7 +204,7 @@ namespace ADDTimer
             tmrMain.Enabled = false;
             waitingForReset = true;
             startStop.Text = settings.startText;
-            timerDuration = TimerTime;
+            timerDuration = startingDuration;
             timeLeft.Text = settings.doneText;
             
             if(canSpeak)
@@ -312,7 +312,7 @@ namespace ADDTimer
             }
 
             // reset the internal duration
-            timerDuration = TimerTime;
+            timerDuration = startingDuration;
 
             // update the start/stop button
             startStop.Text = settings.startText;
