@@ -81,20 +81,20 @@ namespace ADDTimer
             string fileName;
 
             // create the file dialog popup - basically a save as
-            SaveFileDialog dialog1 = new SaveFileDialog();
+            SaveFileDialog saveDialog = new SaveFileDialog();
 
             // get executable's path and set that to the starting dir for the dig.
             string[] args = System.Environment.GetCommandLineArgs();
 
-            dialog1.DefaultExt = "xml";
-            dialog1.InitialDirectory = Path.GetDirectoryName(args[0]); // folder of the exe
-            dialog1.Filter = "XML File(*.xml)|*.xml";
+            saveDialog.DefaultExt = "xml";
+            saveDialog.InitialDirectory = Path.GetDirectoryName(args[0]); // folder of the exe
+            saveDialog.Filter = "XML File(*.xml)|*.xml";
 
             // show it and let the user give us the file name.
-            dialog1.ShowDialog();
+            saveDialog.ShowDialog();
 
             // store the fully qualified filename in a string.
-            fileName = dialog1.FileName;
+            fileName = saveDialog.FileName;
             if (fileName.Length > 3)
             {
                 // set the exe file name and then set the
