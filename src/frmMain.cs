@@ -279,9 +279,7 @@ namespace ADDTimer
         {
             // Seconds are normalised into larger units: 3725 shows as 01:02:05, 90000 as
             // 1.01:00:00, and -5 as -00:00:05.
-            TimeSpan timeLeft = new TimeSpan(0, 0, this.timerDuration );
-
-            return timeLeft.ToString();
+            return new TimeSpan(0, 0, this.timerDuration).ToString();
         }
 
         /// <summary>
